@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IntroManager : MonoBehaviour {
+
+    public void GotoLobbyScene()
+    {
+        Application.LoadLevel("Lobby");
+    }
+}

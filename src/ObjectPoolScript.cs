@@ -1,0 +1,7 @@
+using UnityEngine;
+public interface ObjectPoolScript
+{
+   void InitPool();
+   GameObject GetObject();
+   bool ActiveObjectPool();
+}
