@@ -53,7 +53,7 @@ public class PlayerController : MonoBehaviour {
 	public Transform m_fireEffSpawn;
 
 	private float m_FireTimer;
-	private string m_skillName;
+	private string m_skillName = "None";
 	private EnemyScript m_target;
 
 	[SerializeField]
@@ -77,7 +77,7 @@ public class PlayerController : MonoBehaviour {
 		// and the stats are set up for every other state.
 		GameManagerScript.GameState state = Singleton<GameManagerScript>.Instance.m_GameState;
 		switch (state) {
-		case GameManagerScript.GameState.TITLE:
+		case GameManagerScript.GameState.Lobby:
 			m_anim = GetComponent<Animator>();
 			break;
 		default:
@@ -104,7 +104,7 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Singleton<GameManagerScript>.Instance.m_GameState == GameManagerScript.GameState.TITLE) {
+		if (Singleton<GameManagerScript>.Instance.m_GameState == GameManagerScript.GameState.Lobby) {
 
 
 			// Recomputed every frame so that changed upgrade levels are picked up before play

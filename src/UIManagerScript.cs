@@ -62,8 +62,8 @@ public class UIManagerScript : Singleton<UIManagerScript>
     //UI세팅
     void UISetting()
     {
-        m_CharacterPanel = GameObject.Find("CharacterButton").transform.FindChild("CharacterPanel").gameObject;
-        m_WeaponPanel = GameObject.Find("WeaponButton").transform.FindChild("WeaponPanel").gameObject;
+        m_CharacterPanel = GameObject.Find("UICanvas").transform.FindChild("UpgradePanel").FindChild("CharacterButton").FindChild("CharacterPanel").gameObject;
+        m_WeaponPanel = GameObject.Find("UICanvas").transform.FindChild("UpgradePanel").FindChild("WeaponButton").FindChild("WeaponPanel").gameObject;
 
         m_HplevelText = m_CharacterPanel.transform.FindChild("HPPanel").FindChild("LevelPanel").FindChild("HPLevelText").gameObject.GetComponent<Text>();
         m_SpeedlevelText = m_CharacterPanel.transform.FindChild("SpeedPanel").FindChild("LevelPanel").FindChild("SpeedLevelText").gameObject.GetComponent<Text>();
