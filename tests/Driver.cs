@@ -28,7 +28,7 @@ public class Driver {
 
 	public static Driver InPlay() {
 		Driver driver = InLobby();
-		driver.Run("press GameStartButton");
+		driver.Run("press GameStartButton", "wait 0.1");
 		return driver;
 	}
 
