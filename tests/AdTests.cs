@@ -1,0 +1,28 @@
+using System.IO;
+using Xunit;
+
+public class AdTests {
+
+	[Fact]
+	public void WatchedAdAddsHundredPointsWhenTheNextRoundStarts() {
+		Driver driver = Driver.InPlay();
+		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
+		string shown = driver.Run("press ButtonViewAd", "show");
+		Assert.Contains("button ButtonViewAd off", shown);
+		Assert.Contains("text PointText: POINT : 0 + 100", shown);
+		driver.Run("press ReStartButton");
+		Assert.Contains("Point=100", File.ReadAllText(driver.m_prefs));
+		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
+		shown = driver.Run("show");
+		Assert.Contains("text PointText: POINT : 100", shown);
+		Assert.Contains("button ButtonViewAd\n", shown);
+	}
+
+	[Fact]
+	public void WithoutTheAdNoPointsAreAdded() {
+		Driver driver = Driver.InPlay();
+		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
+		Assert.Contains("text PointText: POINT : 0", driver.Run("press LobbyButton", "show"));
+		Assert.DoesNotContain("Point=", File.ReadAllText(driver.m_prefs));
+	}
+}
