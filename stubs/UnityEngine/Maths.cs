@@ -205,7 +205,7 @@ namespace UnityEngine {
 
 		// The top is excluded.
 		public static int Range(int _min, int _max) {
-			return _min >= _max ? _min : s_random.Next(_min, _max);
+			return s_random.Next(_min, _max);
 		}
 	}
 }

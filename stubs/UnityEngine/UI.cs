@@ -63,28 +63,19 @@ namespace UnityEngine.UI {
 	public class Slider : Behaviour {
 
 		private float m_value;
-		private float m_minValue;
 		private float m_maxValue = 1f;
 
 		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
-		// Kept within the range; a change calls the listeners, from code too.
+		// Kept within 0 and the maximum; a change calls the listeners, from code too.
 		public float value {
 			get { return m_value; }
 			set {
-				float clamped = value < m_minValue ? m_minValue : value > m_maxValue ? m_maxValue : value;
+				float clamped = value < 0f ? 0f : value > m_maxValue ? m_maxValue : value;
 				if (clamped != m_value) {
 					m_value = clamped;
 					onValueChanged.Invoke(clamped);
 				}
-			}
-		}
-
-		public float minValue {
-			get { return m_minValue; }
-			set {
-				m_minValue = value;
-				this.value = m_value;
 			}
 		}
 
