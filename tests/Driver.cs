@@ -42,8 +42,11 @@ public class Driver {
 	}
 
 	public void Tap(Component _target) {
-		Vector3 p = _target.transform.position;
-		Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.z));
+		Tap(_target.transform.position);
+	}
+
+	public void Tap(Vector3 _point) {
+		Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", _point.x, _point.z));
 	}
 
 	public static T[] Live<T>() {

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,7 +16,7 @@ public class SkillTests {
 		EnemyScript zombie = Driver.Standing.First(z => z.transform.position.magnitude < 6f);
 		Vector3 beyond = zombie.transform.position * 1.3f;
 		driver.Tap(Skill("GrenadeButton"));
-		driver.Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", beyond.x, beyond.z));
+		driver.Tap(beyond);
 		Assert.Equal("ShotCharging", Driver.Sound);
 		Assert.Contains("button GrenadeButton off", driver.Run("show"));
 		driver.WaitUntil(() => Driver.Live<GrenadeExplosionScript>().Length > 0, 1f);
@@ -53,7 +52,8 @@ public class SkillTests {
 		driver.WaitUntil(() => Driver.Standing.Length > 0, 1f);
 		EnemyScript zombie = Driver.Standing[0];
 		Vector3 toward = zombie.transform.position * 0.05f;
-		driver.Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", toward.x, toward.z), "wait 0.5");
+		driver.Tap(toward);
+		driver.Run("wait 0.5");
 		driver.Tap(Skill("MineButton"));
 		driver.Tap(Skill("MineButton"));
 		MineScript mine = Driver.Live<MineScript>().Single();
