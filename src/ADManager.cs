@@ -16,9 +16,6 @@ public class ADManager : Singleton<ADManager> {
 		{
 			var options = new ShowOptions { resultCallback = HandleShowResult };
 			Advertisement.Show("rewardedVideo", options);
-			Singleton<PointManagerScript>.Instance.IsADWatched = true;
-
-			Singleton<PointManagerScript>.Instance.GameOver();
 		}
 	}
 
@@ -28,6 +25,9 @@ public class ADManager : Singleton<ADManager> {
 		{
 			case ShowResult.Finished:
 				Debug.Log("The ad was successfully shown.");
+				Singleton<PointManagerScript>.Instance.IsADWatched = true;
+
+				Singleton<PointManagerScript>.Instance.GameOver();
 				break;
 			case ShowResult.Skipped:
 				Debug.Log("The ad was skipped before reaching the end.");

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Globalization;
 
 public abstract class CSVLoader<T> where T : class
 {
@@ -62,11 +63,11 @@ public class CharacterInfo : CSVLoader<CharacterInfoData>
 
 		_characterInfoData.m_ID = int.Parse(columns_[1]);
 		_characterInfoData.m_Hp = int.Parse(columns_[2]);
-		_characterInfoData.m_MoveSpeed = float.Parse(columns_[3]);
-		_characterInfoData.m_FireRate = float.Parse(columns_[4]);
+		_characterInfoData.m_MoveSpeed = float.Parse(columns_[3], CultureInfo.InvariantCulture);
+		_characterInfoData.m_FireRate = float.Parse(columns_[4], CultureInfo.InvariantCulture);
 		_characterInfoData.m_HpPerUpgrade = int.Parse(columns_[5]);
-		_characterInfoData.m_MoveSpeedPerUpgrade = float.Parse(columns_[6]);
-		_characterInfoData.m_FireRatePerUpgrade = float.Parse(columns_[7]);
+		_characterInfoData.m_MoveSpeedPerUpgrade = float.Parse(columns_[6], CultureInfo.InvariantCulture);
+		_characterInfoData.m_FireRatePerUpgrade = float.Parse(columns_[7], CultureInfo.InvariantCulture);
 		_characterInfoData.m_MaxHpLevel = int.Parse(columns_[8]);
 		_characterInfoData.m_MaxMoveSpeedLevel = int.Parse(columns_[9]);
 		_characterInfoData.m_MaxFireRateLevel = int.Parse(columns_[10]);

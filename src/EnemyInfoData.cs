@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class EnemyInfoData
 {
@@ -26,8 +27,8 @@ public class EnemyInfo : CSVLoader<EnemyInfoData>
 		_enemyInfoData.m_ID = int.Parse(columns_[1]);
 		_enemyInfoData.m_Hp = int.Parse(columns_[2]);
 		_enemyInfoData.m_Damage = int.Parse(columns_[3]);
-		_enemyInfoData.m_MoveSpeed = float.Parse(columns_[4]);
-		_enemyInfoData.m_AttackRate = float.Parse(columns_[5]);
+		_enemyInfoData.m_MoveSpeed = float.Parse(columns_[4], CultureInfo.InvariantCulture);
+		_enemyInfoData.m_AttackRate = float.Parse(columns_[5], CultureInfo.InvariantCulture);
 		_enemyInfoData.m_PointValue = int.Parse(columns_[6]);
 
 		_dataMap.Add(_enemyInfoData.m_ID, _enemyInfoData);

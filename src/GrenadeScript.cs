@@ -18,6 +18,7 @@ public class GrenadeScript : MonoBehaviour
     private Vector3 m_endPoint;
     private Collider m_col;
     private Rigidbody m_rbody;
+    private IEnumerator m_delayExplosion;
 
 
     void Awake()
@@ -53,7 +54,8 @@ public class GrenadeScript : MonoBehaviour
         m_endPoint = _DestinationPoint;
         m_col.enabled = true;
         m_rbody.isKinematic = false;
-        StartCoroutine(DeleyExplosion());
+        m_delayExplosion = DeleyExplosion();
+        StartCoroutine(m_delayExplosion);
         m_skillbutton.CoolTimeStart();
     }
     
@@ -104,7 +106,7 @@ public class GrenadeScript : MonoBehaviour
     {
         if (other.gameObject.CompareTag("Enemy"))
         {   
-            StopCoroutine(DeleyExplosion());
+            StopCoroutine(m_delayExplosion);
             StartCoroutine(Explosion());
         }
     }

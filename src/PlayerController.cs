@@ -198,7 +198,7 @@ public class PlayerController : MonoBehaviour {
 	void SkillMine() {
 		m_bullet = MinePoolScript.m_Current.GetObject ();
 		m_bullet.transform.position = m_fireSpawn.position;
-		m_bullet.transform.rotation = m_bullet.transform.rotation;
+		m_bullet.transform.rotation = m_fireSpawn.rotation;
 		m_bullet.SetActive (true);
 		m_bullet.GetComponent<MineScript> ().ThrowMine ();
 	}

@@ -1,8 +1,8 @@
 /*
  * Gives global access to one component of type T. The first lookup finds it in the scene, or
- * creates a persistent GameObject holding it when there is none. If several exist, it logs an
- * error and returns null. Once a component deriving from this class is destroyed, Instance returns
- * null from then on.
+ * creates a GameObject holding it when there is none, and keeps it across scene loads. If several
+ * exist, it logs an error and returns null. Once a component deriving from this class is destroyed,
+ * Instance returns null from then on.
  */
 using UnityEngine;
 
@@ -24,6 +24,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 				
 					if (FindObjectsOfType(typeof(T)).Length > 1) {
 						Debug.LogError("싱글턴 객체는 1개이어야 한다.");
+						_instance = null;
 						return null;
 					}
 		
@@ -31,9 +32,9 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 						GameObject singleton = new GameObject();
 						_instance = singleton.AddComponent<T>();
 						singleton.name = "(Singleton) " + typeof(T).ToString();
-		
-						DontDestroyOnLoad(singleton);
 					}
+		
+					DontDestroyOnLoad(_instance.gameObject);
 				}
 
 				return _instance;

@@ -110,7 +110,7 @@ public class UIWaveTimerScript : MonoBehaviour {
 				m_WaveTime = 10f;
 				m_isHalfTime = false;
 				m_StopTimer = false;
-				m_HalfTime = m_StartWaveTime * 0.5f;
+				m_HalfTime = m_WaveTime * 0.5f;
 		
 				break;
 			

@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class AdTests {
@@ -23,6 +24,21 @@ public class AdTests {
 		Driver driver = Driver.InPlay();
 		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
 		Assert.Contains("text PointText: POINT : 0", driver.Run("press LobbyButton", "show"));
+		Assert.DoesNotContain("Point=", File.ReadAllText(driver.m_prefs));
+	}
+
+	[Fact]
+	public void SkippedAdAddsNoPoints() {
+		Driver driver = Driver.InPlay();
+		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
+		Advertisement.result = ShowResult.Skipped;
+		try {
+			Assert.DoesNotContain("+ 100", driver.Run("press ButtonViewAd", "show"));
+		}
+		finally {
+			Advertisement.result = ShowResult.Finished;
+		}
+		driver.Run("press ReStartButton");
 		Assert.DoesNotContain("Point=", File.ReadAllText(driver.m_prefs));
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -71,6 +72,36 @@ public class LobbyTests {
 		Assert.Contains("text PointText: POINT : 990", shown);
 		Assert.Contains("text HPLevelText: 1 -> 2 : 20 POINT", shown);
 		Assert.Contains("HP 110", Driver.InLobby(driver.m_prefs).Run("press GameStartButton", "show"));
+	}
+
+	[Fact]
+	public void TablesReadTheSameUnderACommaLocale() {
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Driver.InLobby();
+			Assert.Equal(0.5f, Singleton<DataLoadManager>.Instance.GetCharacterData(1).m_FireRate);
+			Assert.Equal(1.5f, Singleton<DataLoadManager>.Instance.GetEnemyData(1).m_MoveSpeed);
+		}
+		finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
+	public void ASingletonPlacedInASceneOutlivesTheNextLoad() {
+		Application.Reset();
+		Application.sceneBuilder = _name => {
+			if (_name == "Intro") {
+				new GameObject("ADManager").AddComponent<ADManager>();
+			}
+		};
+		Application.LoadLevel("Intro");
+		Application.Step(0.02f);
+		ADManager placed = Singleton<ADManager>.Instance;
+		Application.LoadLevel("Lobby");
+		Application.Step(0.02f);
+		Assert.Same(placed, Singleton<ADManager>.Instance);
 	}
 
 	[Fact]
