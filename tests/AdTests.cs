@@ -20,15 +20,7 @@ public class AdTests {
 	}
 
 	[Fact]
-	public void WithoutTheAdNoPointsAreAdded() {
-		Driver driver = Driver.InPlay();
-		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
-		Assert.Contains("text PointText: POINT : 0", driver.Run("press LobbyButton", "show"));
-		Assert.DoesNotContain("Point=", File.ReadAllText(driver.m_prefs));
-	}
-
-	[Fact]
-	public void SkippedAdAddsNoPoints() {
+	public void WithoutAWatchedAdNoPointsAreAdded() {
 		Driver driver = Driver.InPlay();
 		driver.WaitUntil(() => !Driver.Player.IsLive, 30f);
 		Advertisement.result = ShowResult.Skipped;
@@ -38,7 +30,7 @@ public class AdTests {
 		finally {
 			Advertisement.result = ShowResult.Finished;
 		}
-		driver.Run("press ReStartButton");
+		Assert.Contains("text PointText: POINT : 0", driver.Run("press LobbyButton", "show"));
 		Assert.DoesNotContain("Point=", File.ReadAllText(driver.m_prefs));
 	}
 }
