@@ -176,7 +176,7 @@ public class EnemyScript : MonoBehaviour {
 		if (m_isDamaged == true)
 		{
 			m_DamagedTime = 0f;
-			m_EnemyMesh.material.color = Color.red;
+			m_EnemyMesh.material.color = m_DamagedColor;
 		}
 		else
 		{

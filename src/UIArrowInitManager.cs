@@ -10,12 +10,12 @@ public class UIArrowInitManager : MonoBehaviour {
         m_Current = this;
     }
 
-    public void TouchArrow(Vector3 _transform)
+    public void TouchArrow(Vector3 _position)
     {
         m_Arrow = ArrowPoolScript.m_Current.GetObject();
 
-        _transform.y = 0.5f;
-        m_Arrow.transform.position = _transform;
+        _position.y = 0.5f;
+        m_Arrow.transform.position = _position;
         
         if (!m_Arrow.activeInHierarchy)
         {

@@ -92,7 +92,7 @@ public class UIButtonScript : MonoBehaviour {
 
 	public void BackGroundAudioSetting() {
 
-		// The slider is read from this same object, so this handler and PlayerAudioSetting only
+		// The slider is read from this same object, so this handler and PlayAudioSetting only
 		// work on objects that carry a Slider. They skip the call when SoundManagerScript's
 		// Instance is null, which happens after a singleton has been destroyed.
 		m_slider = this.gameObject.GetComponent<Slider> ();
