@@ -2,7 +2,7 @@
  * Drives the player during play. Each frame it advances the fire timer and shoots pooled bullets
  * and muzzle effects at the chosen enemy. It then turns the first touch into a skill use, a target
  * choice, a skill selection or a move, and fades the damage overlay. Stats are the base values
- * from PointManagerScript plus per-level upgrade steps. On the title screen it only refreshes
+ * from PointManagerScript plus per-level upgrade steps. In the Lobby it only refreshes
  * those stats. TakeDamage and HpRecovery both end in PlayerHpCheck, which updates the HP slider
  * and asks the game manager for game over at zero HP.
  */
@@ -73,10 +73,9 @@ public class PlayerController : MonoBehaviour {
 	private int touchNum = 0;
 
 	void Awake() {
-		// On the title screen only the Animator is fetched; masks, physics components, the overlay
+		// In the Lobby only the Animator is fetched; masks, physics components, the overlay
 		// and the stats are set up for every other state.
-		GameManagerScript.GameState state = Singleton<GameManagerScript>.Instance.m_GameState;
-		switch (state) {
+		switch (Singleton<GameManagerScript>.Instance.m_GameState) {
 		case GameManagerScript.GameState.Lobby:
 			m_anim = GetComponent<Animator>();
 			break;
@@ -150,7 +149,7 @@ public class PlayerController : MonoBehaviour {
 
 	void PlayerHpCheck() {
 		// Shows HP as a fraction of start HP; for example, 30 of 120 gives 0.25.
-		m_UIHpSlider.value = (float)m_CurrentHp / (float)m_StartHp;
+		m_UIHpSlider.value = (float)m_CurrentHp / m_StartHp;
 		if (m_CurrentHp <= 0) {
 			Singleton<GameManagerScript>.Instance.GameOver();
 		}
@@ -244,7 +243,7 @@ public class PlayerController : MonoBehaviour {
 		
 			Touch touch = Input.GetTouch(0);
 			camRay = Camera.main.ScreenPointToRay (touch.position);
-			RaycastHit floorHit;
+			RaycastHit hit;
 		
 			// A pending skill takes priority: the next began touch is spent on it, and the name
 			// goes back to "None" whatever was hit.
@@ -258,8 +257,8 @@ public class PlayerController : MonoBehaviour {
 
 					// A grenade needs a floor hit; a touch that misses the floor still clears the
 					// pending skill.
-					if ( Physics.Raycast (camRay, out floorHit, camRayLength, m_floorMask)) {
-						Vector3 pos = floorHit.point;
+					if ( Physics.Raycast (camRay, out hit, camRayLength, m_floorMask)) {
+						Vector3 pos = hit.point;
 						// The landing height is fixed at 0.2, whatever the height of the hit
 						// point.
 						pos.y = 0.2f;
@@ -283,7 +282,7 @@ public class PlayerController : MonoBehaviour {
 				return;
 
 			}
-			else if (Physics.Raycast (camRay, out floorHit, camRayLength, m_enemyMask)) {
+			else if (Physics.Raycast (camRay, out hit, camRayLength, m_enemyMask)) {
 	
 
 				// This branch runs in every touch phase, so dragging over enemies keeps
@@ -292,37 +291,36 @@ public class PlayerController : MonoBehaviour {
 					m_target.ArrowDisActive ();
 				}
 	
-				m_target = floorHit.collider.gameObject.GetComponent<EnemyScript> ();
+				m_target = hit.collider.gameObject.GetComponent<EnemyScript> ();
 
 	
 				m_target.ArrowActive ();
 
 			}
-			else if (Physics.Raycast (camRay, out floorHit, camRayLength, m_SkillMask)) {
+			else if (Physics.Raycast (camRay, out hit, camRayLength, m_SkillMask)) {
 				// Skill objects in the world react only to the first frame of a touch.
 				if(touch.phase != TouchPhase.Began)
 					return;
 
-				floorHit.transform.gameObject.GetComponent<UISkillButtonScript>().SetSkillName();
+				hit.transform.gameObject.GetComponent<UISkillButtonScript>().SetSkillName();
 		
 			
 			}
-			else if (Physics.Raycast (camRay, out floorHit, camRayLength, m_floorMask) && Time.timeScale <= 1f) {
+			else if (Physics.Raycast (camRay, out hit, camRayLength, m_floorMask) && Time.timeScale <= 1f) {
 
 				// A floor tap shows a fading marker and starts a new straight-line move from the
 				// current position.
-				UIArrowInitManager.m_Current.TouchArrow(floorHit.point);
+				UIArrowInitManager.m_Current.TouchArrow(hit.point);
 		
-				m_playerToMouse = floorHit.point - transform.position;
+				m_playerToMouse = hit.point - transform.position;
 				// Flattened so that the player turns only around the vertical axis.
 				m_playerToMouse.y = 0f;
 				
 				m_MoveTimer = 0f;
 				m_startPoint = transform.position;
-				m_touchPoint = floorHit.point;
+				m_touchPoint = hit.point;
 				
-				Quaternion newRotation = Quaternion.LookRotation (m_playerToMouse);
-				transform.rotation = newRotation;
+				transform.rotation = Quaternion.LookRotation (m_playerToMouse);
 			}
 		}
 		// The move continues after the touch ends. A zero-length move, such as right after

@@ -9,8 +9,7 @@ public class UIPointTextScript : MonoBehaviour {
 	private int m_PlayerPoint;
 
 	void Start () {
-		PlayerInfoData data = DataLoadManager.Instance.GetPlayerData (1);
-		m_PlayerPoint = data.m_Point;
+		m_PlayerPoint = DataLoadManager.Instance.GetPlayerData (1).m_Point;
 
 	}
 
